@@ -30,16 +30,16 @@ namespace StandIns
         private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(BackEnd), IgnoreDataRetrievalDetails());
 
         [XmlElement("Site")]
-        public List<SiteRecord> Sites { get; set; } = new List<SiteRecord>();
+        public List<SiteRecord> Sites { get; set; }
 
         [XmlElement("Concept")]
-        public List<CDWithProperties> Concepts { get; set; } = new List<CDWithProperties>();
+        public List<CDWithProperties> Concepts { get; set; }
 
         [XmlElement("Act")]
-        public List<ActRecord> Acts { get; set; } = new List<ActRecord>();
+        public List<ActRecord> Acts { get; set; }
 
         [XmlElement("Stored")]
-        public List<StoredEntity> Stored { get; set; } = new List<StoredEntity>();
+        public List<StoredEntity> Stored { get; set; }
 
         public IList<VistASite> GetVistaSites(string domain)
         {

@@ -11,6 +11,6 @@ namespace StandIns
     public class SiteRecord : VistASite
     {
         [XmlElement("Retrieval")]
-        public List<RetrievalRecord> Retrievals { get; set; } = new List<RetrievalRecord>();
+        public List<RetrievalRecord> Retrievals { get; set; }
     }
 }
