@@ -3,7 +3,6 @@
 // holds the VistA site configurations, the EVS concepts, the acts and the stored entities. Each
 // call reads the file; each change writes it back.
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using BMS.Facade;
@@ -88,18 +87,12 @@ namespace StandIns
                 data.Acts.Add(new ActRecord { Type = (ActType)int.Parse(movement.TransactionTypeId), CreationDate = movement.DateTime, PatientSsn = movement.Patient.SocialSecurityNumber, Facility = site });
             }
 
-            using (var writer = File.Create(DataFile.PathOf("BackEndDataFile")))
-            {
-                Serializer.Serialize(writer, data);
-            }
+            DataFile.Write("BackEndDataFile", Serializer, data);
         }
 
         private static BackEnd Load()
         {
-            using (var reader = File.OpenRead(DataFile.PathOf("BackEndDataFile")))
-            {
-                return (BackEnd)Serializer.Deserialize(reader);
-            }
+            return (BackEnd)DataFile.Read("BackEndDataFile", Serializer);
         }
 
         private static XmlAttributeOverrides IgnoreDataRetrievalDetails()

@@ -4,7 +4,6 @@
 // queries filter them.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using BMS.VistaIntegration.Data;
@@ -39,16 +38,13 @@ namespace StandIns
         /// </summary>
         public static VistASystem Connect(string address)
         {
-            using (var reader = File.OpenRead(DataFile.PathOf("VistADataFile")))
+            var vista = ((List<VistASystem>)DataFile.Read("VistADataFile", Serializer)).FirstOrDefault(v => !String.IsNullOrEmpty(address) && v.Address == address);
+            if (vista == null)
             {
-                var vista = ((List<VistASystem>)Serializer.Deserialize(reader)).FirstOrDefault(v => !String.IsNullOrEmpty(address) && v.Address == address);
-                if (vista == null)
-                {
-                    throw new InvalidOperationException("No VistA answers at '" + address + "'.");
-                }
-
-                return vista;
+                throw new InvalidOperationException("No VistA answers at '" + address + "'.");
             }
+
+            return vista;
         }
 
         public Patient GetPatientByIen(string ien)
