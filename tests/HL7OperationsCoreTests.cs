@@ -53,6 +53,14 @@ namespace Tests
         }
 
         [Fact]
+        public void DischargeWithoutARecordedAdmissionStillStoresTheAppointmentTheOrderAndTheMovement()
+        {
+            new HL7OperationsCore().NotifyEvent(Event("580", "A03", "100", null, "20261205120000"));
+
+            Assert.Equal(new[] { "PatientAppointment 3", "OrderAction 15", "PatientMovement 33" }, Stored());
+        }
+
+        [Fact]
         public void PatientEditUpdatesThePatientReadThroughCacheOdbc()
         {
             var service = new HL7OperationsCore();

@@ -9,7 +9,7 @@ namespace BMS.VistaIntegration.Data
     {
         public string Name { get; set; }
         public string SocialSecurityNumber { get; set; }
-        public DateTime DateOfBirth { get; set; }
+        public DateTime? DateOfBirth { get; set; }
         public char? Sex { get; set; }
     }
 }

@@ -39,7 +39,7 @@ namespace BMS.VistaIntegration.Translators
                             patientVisit.PatientFamilyName :
                             patientVisit.PatientFamilyName + "," + patientVisit.PatientGivenName + ((String.IsNullOrEmpty(patientVisit.PatientMiddleInitial)) ? "" : " " + patientVisit.PatientMiddleInitial),
                         IEN = patientVisit.PatientIEN,                        
-                        DateOfBirth = patientVisit.PatientDateOfBirth.HasValue ? patientVisit.PatientDateOfBirth.Value : DateTime.UtcNow,
+                        DateOfBirth = patientVisit.PatientDateOfBirth,
                         Sex = (!String.IsNullOrEmpty(patientVisit.PatientGender)) ? (char?)patientVisit.PatientGender[0] : null,
                         SocialSecurityNumber = patientVisit.PatientSSN
                     }

@@ -136,8 +136,16 @@ namespace BMS.VistaIntegration.HL7.ServiceImplementation
             }
             IVistASession session = sessionFactory.MakeVistASession(service);
             // The caller owns the opened session and must dispose it. NotifyEvent does this in its
-            // finally block.
-            session.Open(info);// All the information required to connect to the VistA is passed here
+            // finally block; a session that fails to open is disposed here.
+            try
+            {
+                session.Open(info);// All the information required to connect to the VistA is passed here
+            }
+            catch
+            {
+                session.Dispose();
+                throw;
+            }
 
             return session;
         }

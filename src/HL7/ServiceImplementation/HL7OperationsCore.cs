@@ -190,13 +190,12 @@ namespace BMS.VistaIntegration.HL7.ServiceImplementation
                 }
                 else if (isPatientRejection)
                 {
-                    // This assumes a prior admission exists. If GetLastAct returns null, the next
-                    // line throws.
+                    // Without a recorded admission, as without its date, the search has no start.
                     Act lastAdmission = FacadeManager.ADTInterface.GetLastAct(hl7Event.PatientSSN, ActType.Admission, hl7Event.SendingFacilityIdentifier);
 
                     // The one-second offset keeps the boundary record from being fetched again.
                     // For example, an admission at 10:00:00 queries from 10:00:01.
-                    IList<PatientAppointment> appointments = query.GetPatientAppointments((lastAdmission.CreationDate + TimeSpan.FromSeconds(1)), null, hl7Event.PatientIEN, null);
+                    IList<PatientAppointment> appointments = query.GetPatientAppointments((lastAdmission?.CreationDate + TimeSpan.FromSeconds(1)), null, hl7Event.PatientIEN, null);
                     if (appointments != null && appointments.Count > 0)
                     {
                         // Only the appointment made most recently is stored. Extra appointments
