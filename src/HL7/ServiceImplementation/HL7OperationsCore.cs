@@ -56,7 +56,7 @@ namespace BMS.VistaIntegration.HL7.ServiceImplementation
                 ActType actType = ActType.NoActivity;
                 MovementTransactionType mvTranType = MovementTransactionType.NoActivity;
                 string actTypeString = null;
-                bool isPatientRejection = false;
+                bool isDischarge = false;
 
                 CultureInfo provider = CultureInfo.InvariantCulture;
                 // zzz accepts an offset with a colon, such as "-06:00". A compact offset like
@@ -118,9 +118,9 @@ namespace BMS.VistaIntegration.HL7.ServiceImplementation
                     case "A03":
                         // Discharging the patient requires discharge
                         actType = ActType.Discharge;
-                        // The name is misleading: this flag marks the discharge path, which also
-                        // stores the newest appointment since the last admission.
-                        isPatientRejection = true;
+                        // The discharge path also stores the newest appointment since the last
+                        // admission.
+                        isDischarge = true;
                         // Get the type, used for pat movement and to raise the right event from ADTInterface
                         actTypeString = "DIS";
                         // We want to validate against patient movement
@@ -188,7 +188,7 @@ namespace BMS.VistaIntegration.HL7.ServiceImplementation
 
                     return;
                 }
-                else if (isPatientRejection)
+                else if (isDischarge)
                 {
                     // Without a recorded admission, as without its date, the search has no start.
                     Act lastAdmission = FacadeManager.ADTInterface.GetLastAct(hl7Event.PatientSSN, ActType.Admission, hl7Event.SendingFacilityIdentifier);
