@@ -47,19 +47,19 @@ namespace BMS.VistaIntegration.Translators
 
                 if (patientVisit.EventType.Equals("A01", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    facadePatientMovement.EnteredOnDateTime = (DateTime?)patientVisit.AdmissionDateTime.Value;
+                    facadePatientMovement.EnteredOnDateTime = patientVisit.AdmissionDateTime.Value;
                     // The enum's numeric value is stored as text, for example a value of 1 becomes
                     // "1".
                     facadePatientMovement.TransactionTypeId = (decimal)MovementTransactionType.Admission + "";
                 }
                 else if (patientVisit.EventType.Equals("A02", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    facadePatientMovement.EnteredOnDateTime = (DateTime?)patientVisit.AdmissionDateTime.Value;
+                    facadePatientMovement.EnteredOnDateTime = patientVisit.AdmissionDateTime.Value;
                     facadePatientMovement.TransactionTypeId = (decimal)MovementTransactionType.Transfer + "";
                 }
                 else if (patientVisit.EventType.Equals("A03", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    facadePatientMovement.EnteredOnDateTime = (DateTime?)patientVisit.DischargeDateTime.Value;
+                    facadePatientMovement.EnteredOnDateTime = patientVisit.DischargeDateTime.Value;
                     facadePatientMovement.TransactionTypeId = (decimal)MovementTransactionType.Discharge + "";
                 }            
             

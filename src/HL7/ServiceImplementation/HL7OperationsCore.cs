@@ -221,7 +221,7 @@ namespace BMS.VistaIntegration.HL7.ServiceImplementation
                 var nameDecendents = new List<string>();
                 foreach (CDWithProperties rad in orderableItems)
                 {
-                    string code = (string)rad.code;
+                    string code = rad.code;
                     // The suffix after the last underscore is kept. For example, "X_Y_ABC" yields
                     // "ABC". A code without an underscore is kept whole.
                     string mncp = code.Substring(code.LastIndexOf('_') + 1);
