@@ -219,9 +219,9 @@ namespace BMS.VistaIntegration.HL7.ServiceImplementation
                 var orderableItems = FacadeUtil.GetOrderableItemByType(actTypeString, EVSFactory.InstanceFromWCF);
 
                 var nameDecendents = new List<string>();
-                foreach (CDWithProperties rad in orderableItems)
+                foreach (CDWithProperties orderableItem in orderableItems)
                 {
-                    string code = rad.code;
+                    string code = orderableItem.code;
                     // The suffix after the last underscore is kept. For example, "X_Y_ABC" yields
                     // "ABC". A code without an underscore is kept whole.
                     string mncp = code.Substring(code.LastIndexOf('_') + 1);
